@@ -167,14 +167,14 @@ public class CustomCrossPromo : MonoBehaviour
 					SelectedIndex = keyValuesPair[sorted[0]];
 					currentFrequency ++;
 					Debug.Log(currentFrequency + "current  vs " +int.Parse(frequencys[SelectedIndex]));
+					// Saved before the reset below, so a promo that has had its shows starts the
+					// next one from 1.
+					PlayerPrefs.SetInt("currentFrequency",currentFrequency);
 					if( currentFrequency > int.Parse(frequencys[SelectedIndex]) )
 					{
 						PlayerPrefs.SetInt("currentFrequency",1);
 						PlayerPrefs.SetInt ("LastIndex",sorted[0]);
 					}
-					// This save runs after the reset above, so the raised count is what gets
-					// stored.
-					PlayerPrefs.SetInt("currentFrequency",currentFrequency);
 					break;
 
 				}
@@ -184,12 +184,12 @@ public class CustomCrossPromo : MonoBehaviour
 					SelectedIndex = keyValuesPair[sorted[i]];
 					currentFrequency ++;
 					Debug.Log("Inside here " +int.Parse(frequencys[SelectedIndex]));
+					PlayerPrefs.SetInt("currentFrequency",currentFrequency);
 					if( currentFrequency > int.Parse(frequencys[SelectedIndex]) )
 					{
 						PlayerPrefs.SetInt("currentFrequency",1);
 						PlayerPrefs.SetInt ("LastIndex",sorted[i]);
 					}
-					PlayerPrefs.SetInt("currentFrequency",currentFrequency);
 					break;
 				}
 			}

@@ -48,6 +48,12 @@ public class GameLogic : MonoBehaviour
 		// Cached here and read by Update every frame, so NGUI_Manager must be ready before this
 		// Start.
 		hotsportMat = NGUI_Manager._instance._3d.hotspotMat;
+
+		// The start: saved data, settings, quality and camera, before the loading screen ends.
+		GameData.Read_Achievement_Data ();
+		SetData ();
+		SetAndroidQuality ();
+		SetCameraSize ();
 	}
 
 

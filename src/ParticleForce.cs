@@ -46,6 +46,7 @@ public class ParticleForce : MonoBehaviour {
 		spr = GetComponent<UISprite>() as UISprite;
 		if(particleType == ParticleType.Cloud){
 			tex = GetComponent<UITexture>() as UITexture;
+			childCloudSprite = GetComponentsInChildren<UISprite>();
 
 			Randomize();
 		}else if(particleType  == ParticleType.Big || particleType == ParticleType.Small){

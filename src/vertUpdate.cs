@@ -8,7 +8,7 @@ public class vertUpdate : MonoBehaviour {
 	/// Shared static array; Start writes indices 0..3, so it must hold at least four entries before
 	/// any instance starts.
 	/// </summary>
-	public static Color[] shapeColors;
+	public static Color[] shapeColors = GameData.shapeColors;
 	
 	// Use this for initialization
 	void Start () {

@@ -20,7 +20,7 @@ public static class GameHelper
 	static object Copy (object value) { return value is Array ? ((Array)value).Clone () : value; }
 
 	/// <summary>A new process's state: the game's statics as first loaded.</summary>
-	public static void Start (Dictionary<string, string> saved = null, string[] promo = null, string save = null)
+	public static void Start (Dictionary<string, string> saved = null, string[] promo = null, string save = null, string installed = null)
 	{
 		if (initial == null)
 			initial = typeof(GameLogic).Assembly.GetTypes ().Where (t => !t.Name.StartsWith ("<"))
@@ -29,6 +29,8 @@ public static class GameHelper
 		foreach (KeyValuePair<FieldInfo, object> field in initial)
 			field.Key.SetValue (null, Copy (field.Value));
 		AndroidJavaObject.installedPackages.Clear ();
+		if (installed != null)
+			AndroidJavaObject.installedPackages.Add (installed);
 		Heyzap.HZAdUnit.watchedToEnd = true;
 		UnityEngine.Random.InitState (7);
 		Save = save ?? Path.Combine (Path.GetTempPath (), "game-tests", Guid.NewGuid ().ToString ("N"));

@@ -1,6 +1,6 @@
 // Stand-in for the Heyzap ad network: an interstitial, a rewarded video and a banner. No ad is
 // served: an ad is ready after a fetch, plays at once when shown, and reports its events to the
-// listener in the order an ad would.
+// listener in the order an ad would; the console says which ad was shown.
 namespace Heyzap
 {
 	public delegate void AdDisplayListener (string adState, string adTag);
@@ -18,20 +18,22 @@ namespace Heyzap
 
 	public class HZAdUnit
 	{
-		public static readonly HZAdUnit Interstitial = new HZAdUnit (true, "show", "hide");
-		public static readonly HZAdUnit Video = new HZAdUnit (true, "show", "audio_starting", "result", "audio_finished", "hide");
-		public static readonly HZAdUnit Banner = new HZAdUnit (false, "loaded");
+		public static readonly HZAdUnit Interstitial = new HZAdUnit ("interstitial", true, "show", "hide");
+		public static readonly HZAdUnit Video = new HZAdUnit ("rewarded video", true, "show", "audio_starting", "result", "audio_finished", "hide");
+		public static readonly HZAdUnit Banner = new HZAdUnit ("banner", false, "loaded");
 
 		/// <summary>Whether the viewer watches a rewarded video to its end.</summary>
 		public static bool watchedToEnd = true;
 
 		internal bool ready;
+		readonly string kind;
 		readonly bool needsFetch;
 		readonly string[] states;
 		AdDisplayListener listener;
 
-		HZAdUnit (bool needsFetch, params string[] states)
+		HZAdUnit (string kind, bool needsFetch, params string[] states)
 		{
+			this.kind = kind;
 			this.needsFetch = needsFetch;
 			this.states = states;
 		}
@@ -49,6 +51,7 @@ namespace Heyzap
 				return;
 			}
 			ready = false;
+			System.Console.WriteLine ("[ad] " + kind + " shown");
 			foreach (string s in states)
 				Tell (s != "result" ? s : watchedToEnd ? "incentivized_result_complete" : "incentivized_result_incomplete");
 		}

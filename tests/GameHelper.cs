@@ -17,7 +17,6 @@ public static class GameHelper
 	public static string Save;
 	static Dictionary<FieldInfo, object> initial;
 
-	static object Copy (object value) { return value is Array ? ((Array)value).Clone () : value; }
 
 	/// <summary>A new process's state: the game's statics as first loaded.</summary>
 	public static void Start (Dictionary<string, string> saved = null, string[] promo = null, string save = null, string installed = null)
@@ -25,9 +24,9 @@ public static class GameHelper
 		if (initial == null)
 			initial = typeof(GameLogic).Assembly.GetTypes ().Where (t => !t.Name.StartsWith ("<"))
 				.SelectMany (t => t.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				.Where (f => !f.IsLiteral && !f.IsInitOnly).ToDictionary (f => f, f => Copy (f.GetValue (null)));
+				.Where (f => !f.IsLiteral && !f.IsInitOnly).ToDictionary (f => f, f => f.GetValue (null));
 		foreach (KeyValuePair<FieldInfo, object> field in initial)
-			field.Key.SetValue (null, Copy (field.Value));
+			field.Key.SetValue (null, field.Value);
 		AndroidJavaObject.installedPackages.Clear ();
 		if (installed != null)
 			AndroidJavaObject.installedPackages.Add (installed);

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		public virtual string name { get; set; }
 		internal bool destroyed;
 
 		public static bool operator == (Object a, Object b)
@@ -99,6 +99,10 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
+		public override string name {
+			get { return gameObject.name; }
+			set { gameObject.name = value; }
+		}
 		public T GetComponent<T> () where T : class { return gameObject.GetComponent<T> (); }
 
 		/// <summary>This object's components of type T and those of its active children, depth first.</summary>

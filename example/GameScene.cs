@@ -223,7 +223,6 @@ public static class GameScene
 		Add<GameLogic> ("GameLogic", null);
 		AudioManager audio = Add<AudioManager> ("AudioManager", null);
 		audio.musicSource = audio.gameObject.AddComponent<AudioSource> ();
-		audio.musicSource.loop = true;
 		audio.musicSource.clip = new AudioClip ("music");
 		audio.effectSource = audio.gameObject.AddComponent<AudioSource> ();
 		foreach (System.Reflection.FieldInfo f in typeof(AudioManager).GetFields ())

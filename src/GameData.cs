@@ -121,6 +121,5 @@ public class GameData {
 	{
 		isExtratoShow = false;
 		flooringCubeIndex = 0;
-		isinitStarted = true;
 	}
 }

@@ -50,7 +50,7 @@ public static class GameHelper
 	}
 
 	public static float NextEdge { get { return Block.NextBlock.colBound.bounds.min.x + 0.1f; } }
-	public static float NextHotspot { get { return Block.NextBlock.hotspot.bounds.center.x; } }
+	public static float NextHotspot { get { return (Block.NextBlock.hotspot.bounds.min.x + Block.NextBlock.hotspot.bounds.max.x) / 2; } }
 
 	/// <summary>Starts a run and drops the hero with a short bridge.</summary>
 	public static void PlayAndFall ()

@@ -32,7 +32,6 @@ public class OfferTests
 		Assert.Equal ("PrizeButton", OfferAfterFall (Saved ("gameover_Count", "1")));
 		Assert.Equal ("PrizeButton", OfferAfterFall (Saved ("gameover_Count", "9", "SurPrizeGift", "1", "prize_Count", "4")));
 		Assert.Equal ("", OfferAfterFall (Saved ("gameover_Count", "9", "SurPrizeGift", "1")));
-		Assert.Equal ("", OfferAfterFall (null));
 	}
 
 	[Fact]

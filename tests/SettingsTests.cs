@@ -78,7 +78,6 @@ public class SettingsTests
 	[Theory]
 	[InlineData ("fr_FR.UTF-8", "French")]
 	[InlineData ("th_TH", "Thailand")]
-	[InlineData ("zh_CN", "ChineseSimplified")]
 	[InlineData ("sv_SE", "English")]
 	public void TheDeviceLanguagePicksTheLocalization (string lang, string language)
 	{

@@ -10,7 +10,6 @@ namespace UnityEngine
 	/// <summary>A box of the given size about center, in the object's own space.</summary>
 	public class Collider : Component
 	{
-		public bool enabled = true;
 		public bool isTrigger;
 		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
@@ -33,11 +32,10 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool isKinematic, useGravity = true;
-		public float mass = 1;
 		public Vector3 velocity, angularVelocity;
 
-		/// <summary>A force applied over one physics step of 0.02 s.</summary>
-		public void AddForce (Vector3 force) { velocity = velocity + force * (0.02f / mass); }
+		/// <summary>A force applied to a mass of 1 over one physics step of 0.02 s.</summary>
+		public void AddForce (Vector3 force) { velocity = velocity + force * 0.02f; }
 	}
 
 	public static class Physics
@@ -63,7 +61,7 @@ namespace UnityEngine
 				foreach (Collider own in colliders)
 					if (own.gameObject == rb.gameObject && !own.isTrigger)
 						foreach (Collider trigger in colliders)
-							if (trigger.enabled && own.enabled && trigger.isTrigger && trigger.gameObject != rb.gameObject && own.bounds.Intersects (trigger.bounds)) {
+							if (trigger.isTrigger && trigger.gameObject != rb.gameObject && own.bounds.Intersects (trigger.bounds)) {
 								now.Add ((own, trigger));
 								if (!touching.Contains ((own, trigger)))
 									foreach (MonoBehaviour mb in rb.gameObject.components.OfType<MonoBehaviour> ().ToArray ())
@@ -130,7 +128,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool mute, loop, isPlaying;
+		public bool mute, isPlaying;
 		public AudioClip lastPlayed;
 		public void Play () { isPlaying = true; lastPlayed = clip; }
 		public void Stop () { isPlaying = false; }

@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
-		public override string ToString () { return "(" + x.ToString ("0.00") + ", " + y.ToString ("0.00") + ")"; }
 	}
 
 	public struct Vector3
@@ -42,7 +41,6 @@ namespace UnityEngine
 			float dot = (from.x * to.x + from.y * to.y + from.z * to.z) / m;
 			return (float)(Math.Acos (Math.Clamp (dot, -1f, 1f)) * 180.0 / Math.PI);
 		}
-		public override string ToString () { return "(" + x.ToString ("0.00") + ", " + y.ToString ("0.00") + ", " + z.ToString ("0.00") + ")"; }
 	}
 
 	public struct Quaternion
@@ -133,7 +131,6 @@ namespace UnityEngine
 	public struct Bounds
 	{
 		public Vector3 min, max;
-		public Vector3 center { get { return (min + max) * 0.5f; } }
 		public bool Intersects (Bounds o)
 		{
 			return min.x <= o.max.x && max.x >= o.min.x && min.y <= o.max.y && max.y >= o.min.y && min.z <= o.max.z && max.z >= o.min.z;

@@ -39,7 +39,7 @@ public class Characters_cls : MonoBehaviour {
 		DontDestroyOnLoad(gameObject);
 	}
 
-	public bool isUnlocked(int index)
+	bool isUnlocked(int index)
 	{
 		return PlayerPrefs.GetInt("Character" + index, index == 0 ? 1 : 0) == 1;
 	}

@@ -178,6 +178,13 @@ public class NGUI_Manager : MonoBehaviour {
 		windows.cameraFade.duration = duration;
 		windows.cameraFade.ResetToBeginning();
 		windows.cameraFade.PlayForward();
+		Invoke("EndCameraFade", duration);
+	}
+
+	//The flash fades back out the way it came..
+	void EndCameraFade()
+	{
+		windows.cameraFade.PlayReverse();
 	}
 
 	public void pauseGame()

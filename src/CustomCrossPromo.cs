@@ -89,6 +89,7 @@ public class CustomCrossPromo : MonoBehaviour
 		for (int i = 0; i < count; i++) {
 			AndroidJavaObject ai = list.Call<AndroidJavaObject>("get", i);
 			string pack = ai.Get<string>("packageName");
+			ai.Dispose();
 			if(pack.CompareTo(package) == 0)
 				return true;
 		}

@@ -53,9 +53,9 @@ public class CustomLocalization : MonoBehaviour
 		} else if (Application.systemLanguage == SystemLanguage.Russian) {
 			Localization.language = "Russian";
 		} else if (Application.systemLanguage == SystemLanguage.Chinese) {
-			// Every Chinese variant reported as Chinese maps to the simplified key.
+			// Chinese with no variant, and simplified Chinese below, map to the simplified key.
 			Localization.language = "ChineseSimplified";
-		} else if (Application.systemLanguage == SystemLanguage.Chinese) {
+		} else if (Application.systemLanguage == SystemLanguage.ChineseSimplified) {
 			Localization.language = "ChineseSimplified";
 		} else if (Application.systemLanguage == SystemLanguage.Korean) {
 			Localization.language = "Korean";

@@ -69,6 +69,7 @@ public class ScreenShot : MonoBehaviour {
                 Application.CaptureScreenshot(Path.Combine(Application.persistentDataPath, Screen.height.ToString() + "Screenshot" + i.ToString() + ".png")); 
                 string myvar = Path.Combine(Application.persistentDataPath, Screen.height.ToString() + "Screenshot" + i.ToString() + ".png");
                 Debug.Log(myvar);
+                Destroy(screenShot);
             }
             charNumber++;
             if (charNumber >= NGUI_Manager._instance._3d.Cubes.Length)
@@ -95,6 +96,7 @@ public class ScreenShot : MonoBehaviour {
             string myvar =Path.Combine(Application.persistentDataPath, Screen.height.ToString() + "Screenshot" + i.ToString() + ".png");
             Debug.Log(myvar);
             File.WriteAllBytes(myvar, imageBytes);
+            Destroy(screenShot);
             isRead = false;
         }
         else if(isCustomCharacterRead)

@@ -78,6 +78,7 @@ public class SettingsTests
 	[Theory]
 	[InlineData ("fr_FR.UTF-8", "French")]
 	[InlineData ("th_TH", "Thailand")]
+	[InlineData ("zh_CN.UTF-8", "ChineseSimplified")]
 	[InlineData ("sv_SE", "English")]
 	public void TheDeviceLanguagePicksTheLocalization (string lang, string language)
 	{

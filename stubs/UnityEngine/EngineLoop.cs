@@ -149,7 +149,11 @@ namespace UnityEngine
 				c.destroyed = true;
 				return;
 			}
-			GameObject go = (GameObject)obj;
+			GameObject go = obj as GameObject;
+			if (go == null) {
+				obj.destroyed = true;
+				return;
+			}
 			if (go.transform.parent != null)
 				go.transform.parent.children.Remove (go.transform);
 			MarkDestroyed (go);

@@ -67,7 +67,7 @@ namespace UnityEngine
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
-	public enum SystemLanguage { English, French, Portuguese, Spanish, Russian, Chinese, Korean, Japanese, German, Polish, Thai, Vietnamese, Unknown }
+	public enum SystemLanguage { English, French, Portuguese, Spanish, Russian, Chinese, Korean, Japanese, German, Polish, Thai, Vietnamese, Unknown, ChineseSimplified, ChineseTraditional }
 
 	public static class Application
 	{
@@ -76,11 +76,14 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		static readonly string[] codes = { "en", "fr", "pt", "es", "ru", "zh", "ko", "ja", "de", "pl", "th", "vi" };
 
-		/// <summary>The device's language, from the environment's LANG (fr_FR.UTF-8 is French).</summary>
+		/// <summary>The device's language, from the environment's LANG (fr_FR.UTF-8 is French, zh_CN simplified Chinese).</summary>
 		public static SystemLanguage systemLanguage {
 			get {
 				string lang = Environment.GetEnvironmentVariable ("LANG") ?? "";
 				int i = Array.IndexOf (codes, lang.Length >= 2 ? lang.Substring (0, 2).ToLowerInvariant () : "");
+				// Chinese with a region is reported as its variant: zh_CN and zh_SG simplified, others traditional.
+				if (i == (int)SystemLanguage.Chinese && lang.Length >= 5 && lang [2] == '_')
+					return lang.Substring (3, 2) == "CN" || lang.Substring (3, 2) == "SG" ? SystemLanguage.ChineseSimplified : SystemLanguage.ChineseTraditional;
 				return i < 0 ? SystemLanguage.Unknown : (SystemLanguage)i;
 			}
 		}
@@ -222,7 +225,7 @@ namespace UnityEngine
 
 	/// <summary>The Android bridge as far as the game uses it: the device's installed packages,
 	/// which are none unless the start or a test adds some.</summary>
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		public static List<string> installedPackages = new List<string> ();
 		readonly object value;
@@ -244,6 +247,9 @@ namespace UnityEngine
 
 		/// <summary>The one field read: a package's name.</summary>
 		public T Get<T> (string fieldName) { return (T)value; }
+
+		/// <summary>No Java reference is held here to release.</summary>
+		public void Dispose () { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject

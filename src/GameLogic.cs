@@ -96,7 +96,7 @@ public class GameLogic : MonoBehaviour
 		}
 		// Color.Lerp clamps t to 0..1, and t is twice the step timer. At 0.2 s the blend is 40%
 		// toward the next colour, and it is about 80% when the step advances past 0.4 s.
-		hotsportMat.color = Color.Lerp ((Color)GameData.BGColors [_hotSpotIndex], (Color)GameData.BGColors [_tempindex], _hotSpot_Timer * 2);
+		hotsportMat.color = Color.Lerp (GameData.BGColors [_hotSpotIndex], GameData.BGColors [_tempindex], _hotSpot_Timer * 2);
 
 		// Follows the hotspot hue but keeps a fixed alpha of 0.85.
 		NGUI_Manager._instance._3d.bonusMat.color = new Color (hotsportMat.color.r, hotsportMat.color.g, hotsportMat.color.b, 0.85f);

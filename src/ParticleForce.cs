@@ -43,9 +43,9 @@ public class ParticleForce : MonoBehaviour {
 	float NextDesireTimer = 2;
 	void Start () {
 		parTransform = transform;
-		spr = GetComponent<UISprite>() as UISprite;
+		spr = GetComponent<UISprite>();
 		if(particleType == ParticleType.Cloud){
-			tex = GetComponent<UITexture>() as UITexture;
+			tex = GetComponent<UITexture>();
 			childCloudSprite = GetComponentsInChildren<UISprite>();
 
 			Randomize();

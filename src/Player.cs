@@ -149,8 +149,6 @@ public class Player : MonoBehaviour {
 		locelTransfeorm.parent = pivotTweenRotation.transform;
 
 
-		Vector3 pos2 = pivotTweenRotation.transform.localPosition;
-		pivotTweenRotation.transform.localPosition = pos2;
 		pivotTweenRotation.transform.localScale = new Vector3(1,1,1);
 		locelTransfeorm.localScale = new Vector3(1,1,1);
 		locelTransfeorm.localPosition = new Vector3(-0.5f,0.5f,0f);
@@ -182,7 +180,6 @@ public class Player : MonoBehaviour {
 		locelTransfeorm.parent = parentObject.transform;
 
 		Vector3 pos = locelTransfeorm.localPosition;
-		pos.z = pos.z;
 		pos.y -= 0.5f;
 		pos.x += 0.5f;
 		// Read while the cube is still under parentObject, so the angles are relative to it.
@@ -192,8 +189,6 @@ public class Player : MonoBehaviour {
 		locelTransfeorm.parent = pivotTweenRotation.transform;
 		pivotTweenRotation.transform.localScale = new Vector3(1,1,1);
 
-		Vector3 pos2 = pivotTweenRotation.transform.localPosition;
-		pivotTweenRotation.transform.localPosition = pos2;
 		locelTransfeorm.localScale = new Vector3(1,1,1);
 		locelTransfeorm.localPosition = new Vector3(-0.5f,0.5f,0f);
 

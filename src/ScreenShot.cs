@@ -32,8 +32,7 @@ public class ScreenShot : MonoBehaviour {
         
             System.Type T = System.Type.GetType("UnityEditor.GameView,UnityEditor");
             System.Reflection.MethodInfo GetSizeOfMainGameView = T.GetMethod("GetSizeOfMainGameView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            System.Object Res = GetSizeOfMainGameView.Invoke(null, null);
-            return (Vector2)Res;
+            return (Vector2)GetSizeOfMainGameView.Invoke(null, null);
     }
     void OnPostRender()
     {
@@ -63,8 +62,7 @@ public class ScreenShot : MonoBehaviour {
             if (isDataFull)
             {
                 int pitch = 1;
-                Texture2D screenShot = null;
-                screenShot = new Texture2D(Screen.width / pitch, Screen.height / pitch, TextureFormat.RGB24, false);
+                Texture2D screenShot = new Texture2D(Screen.width / pitch, Screen.height / pitch, TextureFormat.RGB24, false);
                 // Example name: height 1136 and i 7 give "1136Screenshot7.png".
                 Application.CaptureScreenshot(Path.Combine(Application.persistentDataPath, Screen.height.ToString() + "Screenshot" + i.ToString() + ".png")); 
                 string myvar = Path.Combine(Application.persistentDataPath, Screen.height.ToString() + "Screenshot" + i.ToString() + ".png");
@@ -84,8 +82,7 @@ public class ScreenShot : MonoBehaviour {
         
             i++;
             int pitch = 1;
-            Texture2D screenShot = null;
-            screenShot = new Texture2D(Screen.width / pitch, Screen.height / pitch, TextureFormat.RGB24, false);
+            Texture2D screenShot = new Texture2D(Screen.width / pitch, Screen.height / pitch, TextureFormat.RGB24, false);
 
 
             // ReadPixels copies from the render target the camera has just finished.
@@ -109,7 +106,6 @@ public class ScreenShot : MonoBehaviour {
             int posX = Screen.width /2- width/2;
             int posY = (int)(Screen.height - height - (height * 0.33f));
 
-            customCharacterTexture2d = null;
             customCharacterTexture2d = new Texture2D(width, height, TextureFormat.RGB24, false);
             
 

@@ -149,8 +149,8 @@ public class Player : MonoBehaviour {
 		locelTransfeorm.parent = pivotTweenRotation.transform;
 
 
-		pivotTweenRotation.transform.localScale = new Vector3(1,1,1);
-		locelTransfeorm.localScale = new Vector3(1,1,1);
+		pivotTweenRotation.transform.localScale = Vector3.one;
+		locelTransfeorm.localScale = Vector3.one;
 		locelTransfeorm.localPosition = new Vector3(-0.5f,0.5f,0f);
 		// Invoked by string name, and StopRotation cancels it by the same name.
 		Invoke("DelayPlayRotationTween",restTime / Speed);
@@ -187,9 +187,9 @@ public class Player : MonoBehaviour {
 		pivotTweenRotation.transform.localPosition = pos;
 		pivotTweenRotation.transform.rotation = Quaternion.identity;
 		locelTransfeorm.parent = pivotTweenRotation.transform;
-		pivotTweenRotation.transform.localScale = new Vector3(1,1,1);
+		pivotTweenRotation.transform.localScale = Vector3.one;
 
-		locelTransfeorm.localScale = new Vector3(1,1,1);
+		locelTransfeorm.localScale = Vector3.one;
 		locelTransfeorm.localPosition = new Vector3(-0.5f,0.5f,0f);
 
 		// No new flip is queued while falling.

@@ -80,7 +80,7 @@ public static class Program
 		case "shot":
 			ScreenShot.isRead = true;
 			EngineLoop.Step ();
-			note = "saved " + Path.Combine (Application.persistentDataPath, Screen.height + "Screenshot" + ScreenShot.i + ".png") + "\n";
+			note = "saved " + Path.Combine (Application.persistentDataPath, Screen.height + "Screenshot" + ScreenShot.screenshotNumber + ".png") + "\n";
 			break;
 		case "yes":
 			note = Press (CustomCrossPromo.instance.croospromoTweenAlpha.gameObject, () => { CustomCrossPromo.instance.YesClick (); UI.resumeGame (); });

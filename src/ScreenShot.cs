@@ -7,7 +7,7 @@ using System.IO;
 /// </summary>
 public class ScreenShot : MonoBehaviour {
 	public static bool isRead = false;
-	public static int i = 1;
+	public static int screenshotNumber = 1;
 	public static bool isCustomRead = false;
     public static bool isReadUnityEditor = false;
     public static bool isCustomCharacterRead = false;
@@ -30,8 +30,8 @@ public class ScreenShot : MonoBehaviour {
     public static Vector2 GetMainGameViewSize()
     {
         
-            System.Type T = System.Type.GetType("UnityEditor.GameView,UnityEditor");
-            System.Reflection.MethodInfo GetSizeOfMainGameView = T.GetMethod("GetSizeOfMainGameView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            System.Type gameViewType = System.Type.GetType("UnityEditor.GameView,UnityEditor");
+            System.Reflection.MethodInfo GetSizeOfMainGameView = gameViewType.GetMethod("GetSizeOfMainGameView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
             return (Vector2)GetSizeOfMainGameView.Invoke(null, null);
     }
     void OnPostRender()
@@ -48,7 +48,7 @@ public class ScreenShot : MonoBehaviour {
             NGUI_Manager._instance._3d.Cubes[charNumber].SetActive(true);
             
             
-                i++;
+                screenshotNumber++;
             bool isDataFull = false;
             for (int j = 0;j < desireArray.Length;j++)
             {
@@ -63,10 +63,10 @@ public class ScreenShot : MonoBehaviour {
             {
                 int pitch = 1;
                 Texture2D screenShot = new Texture2D(Screen.width / pitch, Screen.height / pitch, TextureFormat.RGB24, false);
-                // Example name: height 1136 and i 7 give "1136Screenshot7.png".
-                Application.CaptureScreenshot(Path.Combine(Application.persistentDataPath, Screen.height.ToString() + "Screenshot" + i.ToString() + ".png")); 
-                string myvar = Path.Combine(Application.persistentDataPath, Screen.height.ToString() + "Screenshot" + i.ToString() + ".png");
-                Debug.Log(myvar);
+                // Example name: height 1136 and screenshotNumber 7 give "1136Screenshot7.png".
+                Application.CaptureScreenshot(Path.Combine(Application.persistentDataPath, Screen.height.ToString() + "Screenshot" + screenshotNumber.ToString() + ".png")); 
+                string filePath = Path.Combine(Application.persistentDataPath, Screen.height.ToString() + "Screenshot" + screenshotNumber.ToString() + ".png");
+                Debug.Log(filePath);
                 Destroy(screenShot);
             }
             charNumber++;
@@ -80,7 +80,7 @@ public class ScreenShot : MonoBehaviour {
         if(isRead)
         {
         
-            i++;
+            screenshotNumber++;
             int pitch = 1;
             Texture2D screenShot = new Texture2D(Screen.width / pitch, Screen.height / pitch, TextureFormat.RGB24, false);
 
@@ -90,9 +90,9 @@ public class ScreenShot : MonoBehaviour {
             screenShot.Apply();
 
             imageBytes = screenShot.EncodeToPNG();
-            string myvar =Path.Combine(Application.persistentDataPath, Screen.height.ToString() + "Screenshot" + i.ToString() + ".png");
-            Debug.Log(myvar);
-            File.WriteAllBytes(myvar, imageBytes);
+            string filePath =Path.Combine(Application.persistentDataPath, Screen.height.ToString() + "Screenshot" + screenshotNumber.ToString() + ".png");
+            Debug.Log(filePath);
+            File.WriteAllBytes(filePath, imageBytes);
             Destroy(screenShot);
             isRead = false;
         }

@@ -113,8 +113,7 @@ public static class Program
 	{
 		int before = GameData.currentScore;
 		Input.touchHeld = true;
-		for (int i = (int)Math.Round (seconds * 60); i > 0; i--)
-			EngineLoop.Step ();
+		EngineLoop.Run (seconds);
 		Input.touchHeld = false;
 		Transform hero = HoleManager._instance.player.transform;
 		for (int i = 0; i < 60 * 20; i++) {
